@@ -226,7 +226,7 @@ public class ManuButtons : MonoBehaviour {
 	public void addScore(){
 			int score = PlayerPrefs.GetInt ("socre", 0);
 			PlayerPrefs.SetInt ("socre", score + 1);
-			text.text = score + string.Empty;
+			text.text = (score + 1) + string.Empty;
 	}
 
 

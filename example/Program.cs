@@ -44,8 +44,9 @@ for (int i = 0; i < 25; i++) {
 	if (i == 23) Input.keys.Add(KeyCode.H);
 }
 pickup.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+var nitro = car.GetComponent<NitroController>();
 for (int i = 0; i < 2; i++) {
-	Console.WriteLine($"8. nitro: pickup {Scene.objects.Contains(pickup)}, maxSpeed {engine.maxSpeed}, torque {engine.EngineTorque}, flames {car.GetComponent<NitroController>().nitroA.activeSelf}, blur {blur.animating}");
+	Console.WriteLine($"8. nitro: pickup {Scene.objects.Contains(pickup)}, maxSpeed {engine.maxSpeed}, torque {engine.EngineTorque}, flames {nitro.nitroA.activeSelf}, sound {nitro.nitroSound.isPlaying}, blur {blur.animating}");
 	Steps(351);
 }
 for (int i = 0; i < 2; i++) {
@@ -56,7 +57,7 @@ Console.WriteLine($"10. help: {string.Join(" | ", GUI.drawn.Select(d => d.text))
 GUI.click = new Vector2(130, 360); Scene.Step();
 Console.WriteLine($"10. Old Car clicked: level {Application.levelAsked}");
 car.SendMessage("setColor");
-Console.WriteLine($"11. setColor: body3 {car.renderer.materials[0].color}, glass {car.renderer.materials[1].color}");
+Console.WriteLine($"11. setColor: body3 {car.renderer.materials[1].color}, glass {car.renderer.materials[0].color}");
 
 public static class Scenes {
 	public static (ManuButtons[], MusicControl) Menu () {
@@ -99,7 +100,7 @@ public static class Scenes {
 		var lights = car.AddComponent<PoliceLights>();
 		lights.RedLights = new[] { new GameObject("red").AddComponent<Light>() };
 		lights.BlueLights = new[] { new GameObject("blue").AddComponent<Light>() };
-		car.AddComponent<Renderer>().materials = new[] { new Material { name = "body3 (Instance)" }, new Material { name = "glass" } };
+		car.AddComponent<Renderer>().materials = new[] { new Material { name = "glass" }, new Material { name = "body3 (Instance)" } };
 		car.AddComponent<OffestCubeMap>().x = new[] { new GameObject("spoiler"), new GameObject("bumper") };
 		var wall = new GameObject("wall") { layer = 8 };
 		wall.AddComponent<Collider>().size = new Vector3(10, 10, 1);

@@ -78,7 +78,7 @@ public class MenuTests {
 	[InlineData(1)]
 	[InlineData(0)]
 	public void MusicStartsAsSavedAndToggles (int saved) {
-		PlayerPrefs.SetInt("GMusic", saved); music.audio.Play();
+		PlayerPrefs.SetInt("GMusic", saved); music.audio.isPlaying = saved == 0;
 		Scene.Step();
 		foreach (var on in new[] { saved, 1 - saved, saved }) {
 			Assert.Equal((on == 1, on == 1 ? "normal" : "selected", on), (music.audio.isPlaying, music.guiTexture.texture.name, PlayerPrefs.GetInt("GMusic", 1)));
@@ -163,7 +163,7 @@ public class LevelTests {
 	public void PartsHiddenAndBodyPainted () {
 		Assert.All(car.GetComponent<OffestCubeMap>().x, part => Assert.False(part.activeSelf));
 		car.SendMessage("setColor");
-		var body = car.renderer.materials[0];
-		Assert.Equal((255f, 0f, 0f, body.color, 1f), (body.color.r, body.color.g, body.color.b, body.GetColor("_SpecColor"), car.renderer.materials[1].color.g));
+		var body = car.renderer.materials[1];
+		Assert.Equal((255f, 0f, 0f, body.color, 1f), (body.color.r, body.color.g, body.color.b, body.GetColor("_SpecColor"), car.renderer.materials[0].color.g));
 	}
 }

@@ -28,12 +28,11 @@ var (car, cam, wall, pickup) = Scenes.Level();
 var engine = car.GetComponent<CarControllerV2>();
 var lights = car.GetComponent<PoliceLights>();
 var blur = cam.GetComponent<MotionBlur>();
-void Steps (int n) { for (int i = 0; i < n; i++) Scene.Step(); }
 Scene.Step();
 Console.WriteLine($"11. parts shown: {car.GetComponent<OffestCubeMap>().x.Count(p => p.activeSelf)}");
 var drive = car.GetComponent<VehicleControl>();
 drive.speed = 250; drive.curTorque = 400;
-Steps(100);
+Scenes.Steps(100);
 Console.WriteLine($"6. speed 250: camera {cam.transform.position}, field of view {blur.camera.fieldOfView}, blur {blur.blurAmount:F2}");
 wall.SetActive(true); Scene.Step();
 Console.WriteLine($"6. wall behind: camera {cam.transform.position}");
@@ -47,7 +46,7 @@ pickup.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 var nitro = car.GetComponent<NitroController>();
 for (int i = 0; i < 2; i++) {
 	Console.WriteLine($"8. nitro: pickup {Scene.objects.Contains(pickup)}, maxSpeed {engine.maxSpeed}, torque {engine.EngineTorque}, flames {nitro.nitroA.activeSelf}, sound {nitro.nitroSound.isPlaying}, blur {blur.animating}");
-	Steps(351);
+	Scenes.Steps(351);
 }
 for (int i = 0; i < 2; i++) {
 	Input.keys.Add(KeyCode.C); Scene.Step();
@@ -60,6 +59,8 @@ car.SendMessage("setColor");
 Console.WriteLine($"11. setColor: body3 {car.renderer.materials[1].color}, glass {car.renderer.materials[0].color}");
 
 public static class Scenes {
+	public static void Steps (int n) { for (int i = 0; i < n; i++) Scene.Step(); }
+
 	public static (ManuButtons[], MusicControl) Menu () {
 		var click = new GameObject("click").AddComponent<AudioSource>();
 		var loading = new GameObject("loading");

@@ -90,7 +90,6 @@ public class MenuTests {
 public class LevelTests {
 	readonly GameObject car, cam, wall, pickup;
 	public LevelTests () { Scene.Clear(); (car, cam, wall, pickup) = Scenes.Level(); Scene.Step(); }
-	static void Steps (int n) { for (int i = 0; i < n; i++) Scene.Step(); }
 
 	[Fact]
 	public void NitroBoostsForSevenSeconds () {
@@ -99,9 +98,9 @@ public class LevelTests {
 		var blur = cam.GetComponent<MotionBlur>();
 		pickup.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 		Assert.Equal((false, 170f, 1300f, true, true, true, true), (Scene.objects.Contains(pickup), engine.maxSpeed, engine.EngineTorque, nitro.nitroA.activeSelf, nitro.nitroSound.isPlaying, blur.enabled, blur.animating));
-		Steps(345);
+		Scenes.Steps(345);
 		Assert.Equal(170f, engine.maxSpeed);
-		Steps(10);
+		Scenes.Steps(10);
 		Assert.Equal((120f, 800f, false, false, false), (engine.maxSpeed, engine.EngineTorque, nitro.nitroA.activeSelf, nitro.nitroSound.isPlaying, blur.animating));
 	}
 
@@ -128,14 +127,14 @@ public class LevelTests {
 		var drive = car.GetComponent<VehicleControl>();
 		var blur = cam.GetComponent<MotionBlur>();
 		drive.speed = 100; drive.curTorque = 400;
-		Steps(100);
+		Scenes.Steps(100);
 		Assert.Equal(("(0.00, 2.71, -4.70)", 70f, "1.00"), (cam.transform.position.ToString(), blur.camera.fieldOfView, blur.blurAmount.ToString("F2")));
 		wall.SetActive(true); Scene.Step();
 		Assert.Equal("(0.00, 1.91, -2.50)", cam.transform.position.ToString());
 		drive.speed = 900; drive.curTorque = 0; car.transform.eulerAngles = new Vector3(0, 90, 0);
 		Scene.Step();
 		Assert.InRange(cam.transform.eulerAngles.y, 0.1f, 89);
-		Steps(300);
+		Scenes.Steps(300);
 		Assert.Equal((90f, "90.0", "0.00"), (blur.camera.fieldOfView, cam.transform.eulerAngles.y.ToString("F1"), blur.blurAmount.ToString("F2")));
 	}
 

@@ -98,7 +98,7 @@ public class LevelTests {
 		var blur = cam.GetComponent<MotionBlur>();
 		pickup.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 		Assert.Equal((false, 170f, 1300f, true, true, true, true), (Scene.objects.Contains(pickup), engine.maxSpeed, engine.EngineTorque, nitro.nitroA.activeSelf, nitro.nitroSound.isPlaying, blur.enabled, blur.animating));
-		Scenes.Steps(345);
+		Scenes.Steps(345); nitro.turnOnNitro();
 		Assert.Equal(170f, engine.maxSpeed);
 		Scenes.Steps(10);
 		Assert.Equal((120f, 800f, false, false, false), (engine.maxSpeed, engine.EngineTorque, nitro.nitroA.activeSelf, nitro.nitroSound.isPlaying, blur.animating));

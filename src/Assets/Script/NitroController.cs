@@ -16,12 +16,15 @@ public class NitroController : MonoBehaviour {
 	}
 	
 	public void turnOnNitro(){
+		bool boosted = nitroA.activeSelf;
 		nitroA.SetActive(true);
 		nitroB.SetActive(true);
 		Invoke("disableNitro",7);
 		carControllerA = gameObject.GetComponent<CarControllerV2>();
-		speed = carControllerA.maxSpeed;
-		torque = carControllerA.EngineTorque;
+		if (!boosted) {
+			speed = carControllerA.maxSpeed;
+			torque = carControllerA.EngineTorque;
+		}
 		carControllerA.maxSpeed = speed + 50;
 		carControllerA.EngineTorque = torque + 500;
 		nitroSound.audio.Play();

@@ -6,7 +6,6 @@ public class OffestCubeMap : MonoBehaviour {
 	private float offset = 1f;
 	// Use this for initialization
 	void Start () {
-		int  i =x.Length;
 		for (int j=0;j<x.Length;j++)
 		{
 			x[j].SetActive(false);	
@@ -22,7 +21,7 @@ public class OffestCubeMap : MonoBehaviour {
 		int length=gameObject.renderer.materials.Length;
 		for (int i=0;i<length;i++)
 		{
-			UnityEngine.Debug.Log(gameObject.renderer.materials[i].name);
+			Debug.Log(gameObject.renderer.materials[i].name);
 			if (gameObject.renderer.materials[i].name.Equals("body3 (Instance)"))
 			{
 				mat = gameObject.renderer.materials[i];

@@ -16,9 +16,9 @@ public class VehicleCamera : MonoBehaviour
 	
 	void Update()
 	{
-		VehicleControl curGear = target.GetComponent<VehicleControl>();
-		camera.fieldOfView = Mathf.Clamp((curGear.speed / 10) + 60, 60, 90);
-		if(curGear.curTorque == curGear.carSetting.shiftPower){
+		VehicleControl vehicle = target.GetComponent<VehicleControl>();
+		camera.fieldOfView = Mathf.Clamp((vehicle.speed / 10) + 60, 60, 90);
+		if(vehicle.curTorque == vehicle.carSetting.shiftPower){
 			transform.GetComponent<MotionBlur>().blurAmount = Mathf.Lerp(transform.GetComponent<MotionBlur>().blurAmount, 1, Time.deltaTime * 5);
 		} else {
 			transform.GetComponent<MotionBlur>().blurAmount = Mathf.Lerp(transform.GetComponent<MotionBlur>().blurAmount, 0, Time.deltaTime);

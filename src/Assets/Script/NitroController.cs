@@ -6,13 +6,13 @@ public class NitroController : MonoBehaviour {
 	private float speed;
 	private float torque;
 	private CarControllerV2 carControllerA;
-	private GameObject camera;
+	private GameObject mainCamera;
 	private MotionBlur mb;
 	public AudioSource nitroSound;
 	
 	void Start () {
-		camera = GameObject.FindGameObjectWithTag("MainCamera");
-		mb = camera.GetComponent<MotionBlur>();
+		mainCamera = GameObject.FindGameObjectWithTag("MainCamera");
+		mb = mainCamera.GetComponent<MotionBlur>();
 	}
 	
 	public void turnOnNitro(){
@@ -30,19 +30,19 @@ public class NitroController : MonoBehaviour {
 		nitroSound.audio.Play();
 		mb.enabled = true;
 		mb.startAnimation();
-		camera.SendMessage("enableMe");
+		mainCamera.SendMessage("enableMe");
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 0.2,
                                                "easeType", "linear", "onupdate", "increaseValue", "time", 5));
 	}
 	
 	public void increaseValue(float newValue)
     {
-       camera.SendMessage("increaseValue",newValue);
+       mainCamera.SendMessage("increaseValue",newValue);
     }
 	
 	public void decreaseValue(float newValue)
     {
-       camera.SendMessage("decreaseValue",newValue);
+       mainCamera.SendMessage("decreaseValue",newValue);
     }
 	
 	public void disableNitro(){
@@ -52,7 +52,7 @@ public class NitroController : MonoBehaviour {
 		carControllerA.EngineTorque = torque;
 		nitroSound.audio.Stop();
 		mb.stopAnimation();
-		camera.SendMessage("disableMe");
+		mainCamera.SendMessage("disableMe");
 		iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 0.2,
                                                "easeType", "linear", "onupdate", "decreaseValue", "time", 2));
 	}

@@ -6,22 +6,22 @@ using Btn = ManuButtons.HomeUIBtn;
 
 var (buttons, music) = Scenes.Menu();
 Scene.Step();
-Console.WriteLine($"5. music at start: playing {music.audio.isPlaying}");
+Console.WriteLine($"music at start: playing {music.audio.isPlaying}");
 music.gameObject.SendMessage("OnMouseUp");
-Console.WriteLine($"5. music clicked: playing {music.audio.isPlaying}, GMusic {PlayerPrefs.GetInt("GMusic", 1)}");
+Console.WriteLine($"music clicked: playing {music.audio.isPlaying}, GMusic {PlayerPrefs.GetInt("GMusic", 1)}");
 var play = buttons[(int)Btn.Play];
 play.gameObject.SendMessage("OnMouseEnter");
 play.gameObject.SendMessage("OnMouseUp");
-Console.WriteLine($"1. Play: {play.guiTexture.texture.name}, click {play.buttonClick.isPlaying}, loading {play.loadingWindow.activeSelf}, level {Application.levelAsked}");
+Console.WriteLine($"Play: {play.guiTexture.texture.name}, click {play.buttonClick.isPlaying}, loading {play.loadingWindow.activeSelf}, level {Application.levelAsked}");
 Input.touches.Add(new Touch { phase = TouchPhase.Ended, position = new Vector2(100 * (int)Btn.Level2 + 10, 10) });
 Scene.Step();
-Console.WriteLine($"1. touch ends on Level2: level {Application.levelAsked}");
+Console.WriteLine($"touch ends on Level2: level {Application.levelAsked}");
 foreach (var kind in new[] { Btn.Pause, Btn.Resume, Btn.More }) {
 	buttons[(int)kind].gameObject.SendMessage("OnMouseUp");
-	Console.WriteLine($"2, 3. {kind}: pause {play.pauseWindow.activeSelf}, timeScale {Time.timeScale}, {Application.urlOpened}");
+	Console.WriteLine($"{kind}: pause {play.pauseWindow.activeSelf}, timeScale {Time.timeScale}, {Application.urlOpened}");
 }
 Input.keys.Add(KeyCode.Escape); Scene.Step();
-Console.WriteLine($"4. Escape: quit asked {Application.quitAsked}");
+Console.WriteLine($"Escape: quit asked {Application.quitAsked}");
 
 Scene.Clear();
 var (car, cam, wall, pickup) = Scenes.Level();
@@ -29,14 +29,14 @@ var engine = car.GetComponent<CarControllerV2>();
 var lights = car.GetComponent<PoliceLights>();
 var blur = cam.GetComponent<MotionBlur>();
 Scene.Step();
-Console.WriteLine($"11. parts shown: {car.GetComponent<OffestCubeMap>().x.Count(p => p.activeSelf)}");
+Console.WriteLine($"parts shown: {car.GetComponent<OffestCubeMap>().x.Count(p => p.activeSelf)}");
 var drive = car.GetComponent<VehicleControl>();
 drive.speed = 250; drive.curTorque = 400;
 Scenes.Steps(100);
-Console.WriteLine($"6. speed 250: camera {cam.transform.position}, field of view {blur.camera.fieldOfView}, blur {blur.blurAmount:F2}");
+Console.WriteLine($"speed 250: camera {cam.transform.position}, field of view {blur.camera.fieldOfView}, blur {blur.blurAmount:F2}");
 wall.SetActive(true); Scene.Step();
-Console.WriteLine($"6. wall behind: camera {cam.transform.position}");
-Console.Write("7. H, frames, H: "); Input.keys.Add(KeyCode.H);
+Console.WriteLine($"wall behind: camera {cam.transform.position}");
+Console.Write("H, frames, H: "); Input.keys.Add(KeyCode.H);
 for (int i = 0; i < 25; i++) {
 	Scene.Step();
 	Console.Write(lights.RedLights[0].enabled ? "R" : lights.BlueLights[0].enabled ? "B" : lights.audio.enabled ? "-" : " siren off\n");
@@ -45,18 +45,18 @@ for (int i = 0; i < 25; i++) {
 pickup.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 var nitro = car.GetComponent<NitroController>();
 for (int i = 0; i < 2; i++) {
-	Console.WriteLine($"8. nitro: pickup {Scene.objects.Contains(pickup)}, maxSpeed {engine.maxSpeed}, torque {engine.EngineTorque}, flames {nitro.nitroA.activeSelf}, sound {nitro.nitroSound.isPlaying}, blur {blur.animating}");
+	Console.WriteLine($"nitro: pickup {Scene.objects.Contains(pickup)}, maxSpeed {engine.maxSpeed}, torque {engine.EngineTorque}, flames {nitro.nitroA.activeSelf}, sound {nitro.nitroSound.isPlaying}, blur {blur.animating}");
 	Scenes.Steps(351);
 }
 for (int i = 0; i < 2; i++) {
 	Input.keys.Add(KeyCode.C); Scene.Step();
-	Console.WriteLine($"9. C: camera {cam.transform.position}");
+	Console.WriteLine($"C: camera {cam.transform.position}");
 }
-Console.WriteLine($"10. help: {string.Join(" | ", GUI.drawn.Select(d => d.text))}");
+Console.WriteLine($"help: {string.Join(" | ", GUI.drawn.Select(d => d.text))}");
 GUI.click = new Vector2(130, 360); Scene.Step();
-Console.WriteLine($"10. Old Car clicked: level {Application.levelAsked}");
+Console.WriteLine($"Old Car clicked: level {Application.levelAsked}");
 car.SendMessage("setColor");
-Console.WriteLine($"11. setColor: body3 {car.renderer.materials[1].color}, glass {car.renderer.materials[0].color}");
+Console.WriteLine($"setColor: body3 {car.renderer.materials[1].color}, glass {car.renderer.materials[0].color}");
 
 public static class Scenes {
 	public static void Steps (int n) { for (int i = 0; i < n; i++) Scene.Step(); }
